@@ -184,6 +184,7 @@ public class ActionController : MonoBehaviour
         // Subscribing to our own static event lets every currency change raised in this class also
         // feed the rate counters.
         MainCurrencyChange += OnMainCurrencyChange;
+        MinerBought += UpdateBaseBuilding;
 
         PlayFabManager.OnFriendListUpdated += OnFriendListUpdated;
     }
@@ -194,6 +195,7 @@ public class ActionController : MonoBehaviour
         Timer.HighFrequencyUpdateFunction -= UpdateCurrencyIncreaseByInvestment;
         Timer.LowFrequencyUpdateFunction -= LowFrequencyUpdate;
         MainCurrencyChange -= OnMainCurrencyChange;
+        MinerBought -= UpdateBaseBuilding;
 
         PlayFabManager.OnFriendListUpdated -= OnFriendListUpdated;
     }

@@ -7,6 +7,7 @@ using Muneris;
 
 using ShadrowNamespace;
 using PGMusic;
+using DalriTra;
 using Newtonsoft.Json;
 using Prime31;
 

@@ -41,7 +41,7 @@ namespace Spine
 
 namespace Spine.Unity
 {
-	public class SkeletonDataAsset : Object
+	public class SkeletonDataAsset : UnityEngine.Object
 	{
 		public SkeletonData skeletonData = new SkeletonData();
 		public SkeletonData GetSkeletonData(bool quiet) { return skeletonData; }
