@@ -42,9 +42,18 @@ public class DataCenter : MonoBehaviour
 		return income * FriendBonus * BonusEffectController.InvestmentMultiplier;
 	}
 
-	public double TapIncreasePerTap()
+	/// <summary>The cash one tap earns at the miner's level.</summary>
+	public double TapIncome()
 	{
 		return MinerList[GameSave.MinerLevel - 1].TapIncome * BonusEffectController.TapMultiplier;
+	}
+
+	/// <summary>Credits one tap's income and returns it.</summary>
+	public double TapIncreasePerTap()
+	{
+		var income = TapIncome();
+		RealTimeCash += income;
+		return income;
 	}
 
 	/// <summary>The price grows by PriceRate with each one owned.</summary>
@@ -112,7 +121,7 @@ public class DataCenter : MonoBehaviour
 		}
 		premiumCurrencyChange = -item.Gem;
 		GameSave.Gem -= item.Gem;
-		mainCurrencyChange = item.IncomeSeconds * (GetIncreaseByInvestment() + TapIncreasePerTap());
+		mainCurrencyChange = item.IncomeSeconds * (GetIncreaseByInvestment() + TapIncome());
 		RealTimeCash += mainCurrencyChange;
 		return true;
 	}
