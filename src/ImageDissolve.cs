@@ -4,13 +4,19 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>Fades its image from one colour to the other over duration seconds, then calls back.</summary>
+[RequireComponent(typeof(Image))]
 public class ImageDissolve : MonoBehaviour
 {
-	public Image image;
+	Image image;
 	public Color fromColor = new Color(1, 1, 1, 0);
 	public Color toColor = new Color(1, 1, 1, 1);
 	public float duration = 0.5f;
 	public MethodVoid callback;
+
+	void Awake()
+	{
+		image = GetComponent<Image>();
+	}
 
 	public void Play()
 	{
