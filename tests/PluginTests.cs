@@ -67,6 +67,6 @@ public class PluginTests : Session
 		Assert.Contains("FRIEND1", PlayFabHelper.FriendWaitingList);
 		Run("click Popups PopupManager showPopup SocialRankingPopup");
 		Assert.Contains("FRIEND1", PlayFabManager.Instance.FriendGameData);
-		Assert.Equal(1 + DataCenter.FriendBonusRate, DataCenter.Instance.FriendBonus, 6);
+		Assert.Equal(1 + DataCenter.FriendBonusRate * PlayFabManager.Instance.FriendGameData.Count, DataCenter.Instance.FriendBonus, 6);
 	}
 }
