@@ -81,4 +81,42 @@ public class EconomyTests : Session
 		Restart();
 		Assert.Equal(3600, DataCenter.Instance.RealTimeCash, 0);
 	}
+
+	[Fact]
+	public void GemsBuyCharactersAchievementsPayAndPeopleAreCounted()
+	{
+		GameSave.Gem = 30;
+		int reminder;
+		Assert.False(ActionController.Instance.TryPurchareCharacter(new CharacterItemData { Price = 50 }, out reminder));
+		Assert.Equal(20, reminder);
+		ActionController.Instance.CollectAchievementReward();
+		Assert.True(ActionController.Instance.TryPurchareCharacter(new CharacterItemData { Price = 31 }, out reminder));
+		Assert.Equal(0, GameSave.Gem);
+
+		ActionController.Instance.AddPeople(2, false);
+		ActionController.Instance.AddPeople(7, true);
+		Assert.Equal(1, GameSave.GetPeopleByKey(2));
+		Assert.Equal(1, GameSave.SpecialPeopleCount);
+
+		DataCenter.Instance.RealTimeCash = 100;
+		ActionController.Instance.LoseMainCurrencyWithModifier(0.1, ActionSource.Purchase);
+		Assert.Equal(90, DataCenter.Instance.RealTimeCash, 6);
+	}
+
+	[Fact]
+	public void ResetGameClearsProgressAndCountsOnlyEffectiveResets()
+	{
+		DataCenter.Instance.RealTimeCash = 100;
+		Assert.True(ActionController.Instance.MinerPurchase());
+		ActionController.Instance.ResetGame();
+		Assert.Equal(0, ResetGameController.EffectiveResetCount);
+		Assert.Equal(1, GameSave.MinerLevel);
+		Assert.Equal(4, GameSave.UIBg);
+		GameSave.HighestInvestmentLevel = GameSetting.EffectiveResetGameLevel;
+		GameSave.SetInvestmentAmountByKey(5, 3);
+		ActionController.Instance.ResetGame();
+		Assert.Equal(1, ResetGameController.EffectiveResetCount);
+		Assert.Equal(0, GameSave.GetInvestmentAmountByKey(5));
+		Assert.Equal(0, DataCenter.Instance.RealTimeCash);
+	}
 }
