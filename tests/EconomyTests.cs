@@ -1,4 +1,3 @@
-using CalviNor;
 using UnityEngine;
 using Xunit;
 
@@ -63,7 +62,7 @@ public class EconomyTests : Session
 		Assert.Equal(2, GameSave.OfflineContainerLevel);
 
 		Assert.False(ActionController.Instance.Exchange(0));
-		Assert.Equal("ConfirmPopup", PopupManager.Instance.transform.GetChild(0).gameObject.name);
+		Assert.Equal(new[] { "ConfirmPopup" }, Popups());
 		GameSave.Gem = 10;
 		Assert.True(ActionController.Instance.Exchange(0));
 		Assert.Equal(0, GameSave.Gem);

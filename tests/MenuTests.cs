@@ -1,16 +1,9 @@
-using System.Linq;
 using CalviNor;
 using UnityEngine;
 using Xunit;
 
 public class MenuTests : Session
 {
-	static string[] Popups()
-	{
-		var t = PopupManager.Instance.transform;
-		return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject.name).ToArray();
-	}
-
 	[Fact]
 	public void EscapeClosesLastPopupThenMenuThenAsksToQuit()
 	{

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using CalviNor;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +28,13 @@ public abstract class Session
 		BonusEffectController.ResetEffects();
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Scene.Load();
+	}
+
+	/// <summary>The names of the popups shown, oldest first.</summary>
+	protected static string[] Popups()
+	{
+		var t = PopupManager.Instance.transform;
+		return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).gameObject.name).ToArray();
 	}
 
 	protected static void Run(params string[] lines)
