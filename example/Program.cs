@@ -45,7 +45,7 @@ public static class Scene
 			case "escape": Input.PressKey(KeyCode.Escape); Engine.Frame(0.05f); break;
 			case "network": Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
 			case "click": Click(w[1], w[2], w[3], w.Length > 4 ? w[4] : null); Engine.Frame(0.05f); break;
-			case "quit": Engine.Quit(); break;
+			case "quit": Application.Quit(); break;
 			default: Debug.LogWarning("unknown event: " + line); break;
 		}
 	}
@@ -53,9 +53,15 @@ public static class Scene
 	/// <summary>As a UI button's OnClick: a public method of a component on a named object, with one argument.</summary>
 	static void Click(string objectName, string componentName, string methodName, string argument)
 	{
-		var type = typeof(ActionController).Assembly.GetTypes().First(t => t.Name == componentName);
-		var component = GameObject.Find(objectName).GetComponent(type);
-		var method = component.GetType().GetMethods().First(m => m.Name == methodName && (argument == null ? m.GetParameters().Length == 0 : m.GetParameters().Length == 1 && typeof(IConvertible).IsAssignableFrom(m.GetParameters()[0].ParameterType)));
+		var type = typeof(ActionController).Assembly.GetTypes().FirstOrDefault(t => t.Name == componentName);
+		var target = GameObject.Find(objectName);
+		var component = type == null || target == null ? null : target.GetComponent(type);
+		var method = component == null ? null : component.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && (argument == null ? m.GetParameters().Length == 0 : m.GetParameters().Length == 1 && typeof(IConvertible).IsAssignableFrom(m.GetParameters()[0].ParameterType)));
+		if (method == null)
+		{
+			Debug.LogWarning("nothing to click: " + string.Join(" ", objectName, componentName, methodName));
+			return;
+		}
 		var args = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType) };
 		method.Invoke(component, args);
 	}
@@ -85,7 +91,7 @@ static class Program
 			Scene.Run(line);
 			Console.WriteLine(Scene.State());
 			Flush();
-			if (line.Trim() == "quit") break;
+			if (Application.isQuitting) break;
 		}
 	}
 

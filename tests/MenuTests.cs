@@ -20,6 +20,16 @@ public class MenuTests : Session
 	}
 
 	[Fact]
+	public void ConfirmingQuitEndsTheGameAndSaves()
+	{
+		Run("tap 100 500", "wait 0.5", "escape", "click ConfirmPopup SimplePopup Confirm");
+		Assert.True(Application.isQuitting);
+		Restart();
+		Assert.Equal(1, DataCenter.Instance.RealTimeCash);
+		Assert.Equal(1, GameSave.TotalTapCount);
+	}
+
+	[Fact]
 	public void EscapeDoesNothingDuringTutorialOrReset()
 	{
 		GameSave.IsTutorial = true;
