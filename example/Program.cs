@@ -70,12 +70,14 @@ public static class Scene
 	{
 		var data = DataCenter.Instance;
 		var action = ActionController.Instance;
+		var stats = BonusStatTextsController.Instance;
 		var investments = string.Join(",", Enumerable.Range(1, 8).Select(id => GameSave.GetInvestmentAmountByKey(id)));
 		var popups = PopupManager.Instance.transform;
 		var shown = string.Join("|", Enumerable.Range(0, popups.childCount).Select(i => popups.GetChild(i).gameObject.name));
 		return string.Format("cash={0:0.##} gems={1} taps={2} perSec={3:0.##} investments={4} miner={5} offline={6} base={7} menu={8} popups=[{9}]",
 			data.RealTimeCash, GameSave.Gem, action.TapCount, action.MainCurrencyIncreasePerSec, investments,
-			GameSave.MinerLevel, GameSave.OfflineContainerLevel, GameSave.BaseBuildingLevel, MenuController.Instance.CurrentMenu, shown);
+			GameSave.MinerLevel, GameSave.OfflineContainerLevel, GameSave.BaseBuildingLevel, MenuController.Instance.CurrentMenu, shown)
+			+ (stats.isShowing ? string.Format(" bonus={0} {1}{2}", stats.BonusTPS.text, stats.BonusTotalTaps.text, stats.BonusTotalTapsUnit.text) : "");
 	}
 }
 

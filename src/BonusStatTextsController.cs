@@ -20,6 +20,8 @@ public class BonusStatTextsController : MonoBehaviour
     public double taps;
     public bool isShowing;
 
+    static readonly string[] Units = { string.Empty, "K", "M", "B", "T" };
+
     void Awake()
     {
         if (Instance == null)
@@ -27,6 +29,25 @@ public class BonusStatTextsController : MonoBehaviour
             Instance = this;
         }
 
+    }
+
+    /// <summary>While showing: the tap income per second, and the taps' income counted with its unit.</summary>
+    void Update()
+    {
+        if (!isShowing) return;
+        string unit;
+        BonusTPS.text = ShortNumber(ActionController.Instance.MainCurrencyIncreaseByTapPerSecond, out unit) + unit + "/s";
+        BonusTotalTaps.text = ShortNumber(taps, out unit);
+        BonusTotalTapsUnit.text = unit;
+    }
+
+    /// <summary>1200 is 1.2 with unit K; a number under 1000 has no unit.</summary>
+    static string ShortNumber(double value, out string unit)
+    {
+        var i = 0;
+        for (; value >= 1000 && i < Units.Length - 1; i++) value /= 1000;
+        unit = Units[i];
+        return value.ToString("0.##");
     }
 
     /// <summary>

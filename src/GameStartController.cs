@@ -1,10 +1,11 @@
 using System;
 using CalviNor;
+using DalriTra;
 using UnityEngine;
 
 /// <summary>
-/// Starts the game: applies the saved language, pays out what was earned while away and lets
-/// the planet take input. It also hides and shows the main UI.
+/// Starts the game: applies the saved language, pays out what was earned while away, starts the
+/// music unless it was turned off and lets the planet take input. It also hides and shows the main UI.
 /// </summary>
 public class GameStartController : MonoBehaviour
 {
@@ -24,6 +25,11 @@ public class GameStartController : MonoBehaviour
 		{
 			ActionController.Instance.OfflineClaimCalculation((int)(DateTime.UtcNow - GameSave.LastPlayTime).TotalSeconds);
 			ActionController.Instance.CollectOfflineClaim();
+		}
+		if (GameSave.Music == 1)
+		{
+			// Song 0, as the settings menu's ToggleMusic starts it when no song was played yet.
+			MusicPlayerNew.Instance.Play(0);
 		}
 		GameController.IsGameStart = true;
 	}

@@ -56,6 +56,15 @@ public class MenuTests : Session
 	}
 
 	[Fact]
+	public void MusicPlaysOnStartUnlessTurnedOff()
+	{
+		Assert.True(DalriTra.MusicPlayerNew.Instance.audioIsPlaying());
+		Run("click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickTopButton 0", "quit");
+		Restart();
+		Assert.False(DalriTra.MusicPlayerNew.Instance.audioIsPlaying());
+	}
+
+	[Fact]
 	public void SettingPagesGoBackAndNoNetworkWarns()
 	{
 		Run("click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickBottomButton 10",

@@ -72,9 +72,17 @@ public class ViewTests : Session
 		Assert.Equal(0, GameSave.Gem);
 		Assert.True(BonusStatTextsController.Instance.isShowing);
 		Run("tap 100 500", "wait 0.3");
-		Assert.Equal(2, BonusStatTextsController.Instance.taps);
+		var stats = BonusStatTextsController.Instance;
+		Assert.Equal(2, stats.taps);
+		Assert.Equal("2/s", stats.BonusTPS.text);
+		GameSave.MinerLevel = 5;
+		Run("tap 100 500", "tap 100 500", "tap 100 500", "tap 100 500", "tap 100 500", "tap 100 500", "wait 0.3");
+		Assert.Equal("1.2K/s", stats.BonusTPS.text);
+		Assert.Equal("1.2", stats.BonusTotalTaps.text);
+		Assert.Equal("K", stats.BonusTotalTapsUnit.text);
 		Run("wait 30");
-		Assert.False(BonusStatTextsController.Instance.Parent.activeSelf);
+		Assert.False(stats.Parent.activeSelf);
+		Assert.Equal("1.2", stats.BonusTotalTaps.text);
 		ActionController.Instance.SuperchargePurchase(0);
 		Assert.Equal(new[] { "ConfirmPopup" }, new[] { CalviNor.PopupManager.Instance.transform.GetChild(0).gameObject.name });
 	}
