@@ -127,7 +127,11 @@ public class ActionController : MonoBehaviour
     /// </summary>
     public void LowFrequencyUpdate()
     {
-        SaveGameData();
+        // As on quit, a restored cloud save is not overwritten with what is held in memory.
+        if (!PGCloudSavedGameManager.IsGameSaveRestored)
+        {
+            SaveGameData();
+        }
     }
 
     void Awake()

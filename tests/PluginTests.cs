@@ -69,4 +69,29 @@ public class PluginTests : Session
 		Assert.Contains("FRIEND1", PlayFabManager.Instance.FriendGameData);
 		Assert.Equal(1 + DataCenter.FriendBonusRate * PlayFabManager.Instance.FriendGameData.Count, DataCenter.Instance.FriendBonus, 6);
 	}
+
+	[Fact]
+	public void CloudSaveLoadedOverLaterProgressIsReadOnNextStart()
+	{
+		Run("tap 100 500", "wait 0.5", "click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickCloudButton 0",
+			"tap 100 500", "tap 100 500", "wait 0.5", "click SettingMenu SettingMenu onClickCloudButton 1", "wait 10", "quit");
+		Assert.Equal(3, DataCenter.Instance.RealTimeCash);
+		Restart();
+		Assert.Equal(1, DataCenter.Instance.RealTimeCash);
+		Assert.Equal(1, GameSave.TotalTapCount);
+	}
+
+	[Fact]
+	public void CloudLoadWithNoSaveChangesNothingAndSignOutSignsIn()
+	{
+		DataCenter.Instance.RealTimeCash = 5;
+		Run("click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickCloudButton 1", "quit");
+		Assert.Contains("PGCloudSavedGameManager: no cloud save to load", Debug.Lines);
+		Assert.False(PGCloudSavedGameManager.IsGameSaveRestored);
+		Assert.Equal("5", GameSave.Cash);
+		Run("click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickBottomButton 9");
+		Assert.False(GPGSController.Instance.Authenticated);
+		Run("click Popups PopupManager showPopup SettingMenu", "click SettingMenu SettingMenu onClickBottomButton 9");
+		Assert.True(GPGSController.Instance.Authenticated);
+	}
 }

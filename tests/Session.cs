@@ -26,6 +26,7 @@ public abstract class Session
 	{
 		Engine.Unload();
 		BonusEffectController.ResetEffects();
+		PGCloudSavedGameManager.IsGameSaveRestored = false;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Scene.Load();
 	}

@@ -34,6 +34,7 @@ public class DataCenter : MonoBehaviour
 
 	public int MaxMinerLevel { get { return MinerList.Count; } }
 	public int MaxOfflineContainerLevel { get { return data.OfflineContainers.Count; } }
+	public IEnumerable<int> InvestmentIds { get { return data.Investments.Select(i => i.Id); } }
 
 	/// <summary>Cash per second from the investments owned.</summary>
 	public double GetIncreaseByInvestment()

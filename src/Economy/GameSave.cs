@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -44,6 +49,38 @@ public static class GameSave
 	public static string GeoIpLocationCountryCode { get { return PlayerPrefs.GetString("GeoIpLocationCountryCode"); } set { PlayerPrefs.SetString("GeoIpLocationCountryCode", value); } }
 	/// <summary>When the game was last saved; zero before the first save.</summary>
 	public static DateTime LastPlayTime { get { return new DateTime(long.Parse(PlayerPrefs.GetString("LastPlayTime", "0")), DateTimeKind.Utc); } set { PlayerPrefs.SetString("LastPlayTime", value.Ticks.ToString()); } }
+
+	/// <summary>
+	/// Every value kept here as JSON, by its PlayerPrefs name: the properties above, and the
+	/// investments and people of the buildings with these ids.
+	/// </summary>
+	public static string ToJson(IEnumerable<int> buildingIds)
+	{
+		var values = typeof(GameSave).GetProperties(BindingFlags.Public | BindingFlags.Static).ToDictionary(p => p.Name, p => p.GetValue(null));
+		foreach (var id in buildingIds)
+		{
+			values["Investment" + id] = GetInvestmentAmountByKey(id);
+			values["People" + id] = GetPeopleByKey(id);
+		}
+		return JsonConvert.SerializeObject(values);
+	}
+
+	/// <summary>Sets every value that ToJson wrote.</summary>
+	public static void FromJson(string json)
+	{
+		foreach (var value in JObject.Parse(json).Properties())
+		{
+			var property = typeof(GameSave).GetProperty(value.Name, BindingFlags.Public | BindingFlags.Static);
+			if (property != null)
+			{
+				property.SetValue(null, value.Value.ToObject(property.PropertyType));
+			}
+			else
+			{
+				PlayerPrefs.SetInt(value.Name, (int)value.Value);
+			}
+		}
+	}
 
 	/// <summary>
 	/// Starts the economy over: cash, investments, miner and base building. Gems, people, the
