@@ -222,18 +222,17 @@ public class ActionController : MonoBehaviour
         // cooldown never schedules that popup.
         if(!canUpgrade) return false;
 
-        // After the first purchase of building 7, the rating popup is shown once, 3 seconds later,
-        // and only when IsCOPPAPass is true. The flag is set right away, so the popup is never
-        // scheduled twice.
-        if(id == 7 && !GameSave.HaveShownRatingPopup && PluginWrapper.Instance.IsCOPPAPass)
-        {
-            Invoke("ShowRatingPopup", 3f);
-            GameSave.HaveShownRatingPopup = true;
-        }
-
         double price;
         if (DataCenter.Instance.InvestmentPurchase(id, out price))
         {
+            // After the first purchase of building 7, the rating popup is shown once, 3 seconds
+            // later, and only when IsCOPPAPass is true. The flag is set right away, so the popup is
+            // never scheduled twice.
+            if(id == 7 && !GameSave.HaveShownRatingPopup && PluginWrapper.Instance.IsCOPPAPass)
+            {
+                Invoke("ShowRatingPopup", 3f);
+                GameSave.HaveShownRatingPopup = true;
+            }
             // The cooldown only starts after a successful purchase, so a failed attempt doesn't
             // block the next try.
             StartCoroutine(CountForNextUpgradeAction());
@@ -406,10 +405,12 @@ public class ActionController : MonoBehaviour
         else
         {
             var text = string.Format(Localization.Get("txt_remote_credit_gem"), quantity, msg);
-            // This changes the shared RemoteCreditPopupParam object, so the last formatted text
-            // wins if an earlier queued popup hasn't been shown yet.
-            RemoteCreditPopupParam.description = text;
-            PopupManager.Instance.AddPopupToQueueAndShow(RemoteCreditPopupParam);
+            // Each grant queues its own copy of RemoteCreditPopupParam, so a popup still waiting in
+            // the queue keeps its own text.
+            var param = new PopupParams(RemoteCreditPopupParam.prefab);
+            param.title = RemoteCreditPopupParam.title;
+            param.description = text;
+            PopupManager.Instance.AddPopupToQueueAndShow(param);
         }
         Dictionary<string, string> tuningVariabls = new Dictionary<string, string> ();
 		tuningVariabls.Add("Current cash digit", Mathf.RoundToInt((float)Math.Log10(DataCenter.Instance.RealTimeCash)).ToString());

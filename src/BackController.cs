@@ -64,9 +64,9 @@ public class BackController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pop runs the top handler but doesn't remove it. A handler from AddWithHash stays on the
-    /// stack until Remove is called. The wrapper returned by Add removes itself only when that
-    /// wrapper is called.
+    /// Pop runs the top handler but doesn't remove it unless it throws. A handler from
+    /// AddWithHash stays on the stack until Remove is called. The wrapper returned by Add removes
+    /// itself only when that wrapper is called.
     /// </summary>
     void Pop()
     {
@@ -75,10 +75,12 @@ public class BackController : MonoBehaviour {
         {
             functionHash[hash]();
         }
-        catch(System.Exception)
+        catch(System.Exception e)
         {
-            // An exception thrown by a handler is only logged, so the handler stays on the stack.
-            Debug.Log("Problem in execution of function");
+            // A handler that throws is logged and taken off the stack, so the next back press
+            // reaches the handler below it.
+            Debug.Log("Problem in execution of function: " + e);
+            RemoveCallback(hash);
         }
     }
 

@@ -75,11 +75,10 @@ public class ChordFileManager : FileManager
                 Directory.CreateDirectory(APP_DIRECTORY);
             }
             BinaryFormatter bf = new BinaryFormatter();
-            // The stream isn't disposed if Serialize throws, so the handle stays open until the
-            // stream is collected.
-            FileStream file = File.Create(APP_DIRECTORY + filename);
-            bf.Serialize(file, content);
-            file.Close();
+            using (FileStream file = File.Create(APP_DIRECTORY + filename))
+            {
+                bf.Serialize(file, content);
+            }
         }
         catch (System.Exception ex)
         {
@@ -120,9 +119,10 @@ public class ChordFileManager : FileManager
             // The binder has to be set before Deserialize, so disallowed types are rejected while
             // the file is being read.
             bf.Binder = new ChordSerializationBinder();
-            FileStream file = File.Open(APP_DIRECTORY + filename, FileMode.Open);
-            content = (List<Chord>)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(APP_DIRECTORY + filename, FileMode.Open))
+            {
+                content = (List<Chord>)bf.Deserialize(file);
+            }
         }
         catch (System.Exception ex)
         {

@@ -40,9 +40,8 @@ public class RotateAnimation : MonoBehaviour
 			return;
 		}
 		isPlaying = true;
-		// Ticks per cycle, e.g. 1 s / 0.04 s = 25; a duration under 0.04 gives 0 and makes the
-		// modulo in Rotate divide by zero.
-		int totalStep = (int)(duration / updatePeroid);
+		// Ticks per cycle, e.g. 1 s / 0.04 s = 25; at least 1, as Rotate divides by it.
+		int totalStep = Mathf.Max(1, (int)(duration / updatePeroid));
 		thread = Rotate(totalStep);
 		StartCoroutine(thread);
 	}

@@ -318,6 +318,8 @@ public class SettingMenu : SimplePopup
 		// Called with -1 when nothing was registered, e.g. from Init.
 		BackController.Remove(menuBackIndex);
 		menuBackIndex = -1;
+		BackController.Remove(helpInfoMenuBackIndex);
+		helpInfoMenuBackIndex = -1;
 	}
 
 	public void onClickLanguageButton(int index)
@@ -366,6 +368,9 @@ public class SettingMenu : SimplePopup
 	public void Close()
 	{
 		SoundManager.Instance.Play("genericClick4");
+		// The popup is destroyed, so the subpage back handlers go with it.
+		BackController.Remove(menuBackIndex);
+		BackController.Remove(helpInfoMenuBackIndex);
 		CloseThisPopup();
 	}
 

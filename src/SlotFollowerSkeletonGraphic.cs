@@ -25,6 +25,10 @@ public class SlotFollowerSkeletonGraphic : MonoBehaviour
 		}
 		set
 		{
+			if (skeletonGraphic != null)
+			{
+				skeletonGraphic.OnRebuild -= HandleResetRenderer;
+			}
 			skeletonGraphic = value;
 			Reset();
 		}
