@@ -564,11 +564,11 @@ public class PluginWrapper : MonoBehaviour
 
 		    try{
                 AndroidJavaClass jc = new AndroidJavaClass("muneris.android.impl.MunerisInternal");
-                AndroidJavaObject MunerisInernal = jc.CallStatic<AndroidJavaObject>("getInstance");
-                AndroidJavaObject MunerisContext = MunerisInernal.Call<AndroidJavaObject>("getMunerisContext");
-                AndroidJavaObject GeoIpLocation = MunerisContext.Call<AndroidJavaObject>("getGeoIpLocation");
+                AndroidJavaObject munerisInternal = jc.CallStatic<AndroidJavaObject>("getInstance");
+                AndroidJavaObject munerisContext = munerisInternal.Call<AndroidJavaObject>("getMunerisContext");
+                AndroidJavaObject geoIpLocation = munerisContext.Call<AndroidJavaObject>("getGeoIpLocation");
 
-                country = GeoIpLocation.Call<String>("getCountry");
+                country = geoIpLocation.Call<String>("getCountry");
 
                 if (!String.IsNullOrEmpty(country)) {
                     GameSave.GeoIpLocationCountryCode = country.ToLower();

@@ -47,14 +47,14 @@ public class ScrollInput : MonoBehaviour, IPointerClickHandler, IDragHandler, IP
         if(!isDrag) {
             // Splits the screen into three equal columns, so the cast gives 0, 1 or 2; for
             // example, a press at x=700 on a 1080-wide screen gives 1.
-            float posX = Screen.width / 3f;
+            float columnWidth = Screen.width / 3f;
             GameObject obj = CalviNor.ReuseableObjectManager.Instantiate("Prefab/tap_effect", Vector3.zero, Quaternion.identity);
             obj.transform.SetParent(TapEffectController.Instance.transform);
             obj.transform.position = CalviNor.Tools.VectorZZero(Camera.main.ScreenToWorldPoint(Input.mousePosition));
 
             ActionController.Instance.TapIncreasePerTap(
                 ActionSource.Tap,
-                (int)(eventData.pressPosition.x / posX));
+                (int)(eventData.pressPosition.x / columnWidth));
         }
         else
             controller.EndScroll(delta);

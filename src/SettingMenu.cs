@@ -100,22 +100,22 @@ public class SettingMenu : SimplePopup
 			case 0:
 				// Flips the stored 0/1 value; the toggle is then synced from the saved value, not
 				// from the click.
-				int num = (GameSave.Music == 0) ? 1 : 0;
-				ToggleMusic(num);
+				int enable = (GameSave.Music == 0) ? 1 : 0;
+				ToggleMusic(enable);
 				MusicToggle.isOn = GameSave.Music == 1;
 				break;
 			case 1:
-				num = ((GameSave.Sfx == 0) ? 1 : 0);
-				Sfx.sprite = SfxSprite[num];
+				enable = (GameSave.Sfx == 0) ? 1 : 0;
+				Sfx.sprite = SfxSprite[enable];
 				Sfx.SetNativeSize();
-				GameSave.Sfx = num;
+				GameSave.Sfx = enable;
 				SfxToggle.isOn = GameSave.Sfx == 1;
 				break;
 			case 2:
-				num = ((GameSave.Noticfication == 0) ? 1 : 0);
-				Noticfication.sprite = NoticficationSprite[num];
+				enable = (GameSave.Noticfication == 0) ? 1 : 0;
+				Noticfication.sprite = NoticficationSprite[enable];
 				Noticfication.SetNativeSize();
-				GameSave.Noticfication = num;
+				GameSave.Noticfication = enable;
 				NoticficationToggle.isOn = GameSave.Noticfication == 1;
 				break;
 		}

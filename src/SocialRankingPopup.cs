@@ -40,8 +40,8 @@ public class SocialRankingPopup : SimplePopup
 	{
 		// Friend count plus one, minus rewards already collected, e.g. 3 friends and 2 collected
 		// gives 2; the badge shows only above 0.
-		int num = Singleton<PlayFabManager>.Instance.FriendGameData.Count + 1 - PlayFabHelper.FriendCodeRewardCollectedList.Count;
-		alter.SetActive(num > 0);
-		newFriendCount.text = num.ToString();
+		int newFriends = Singleton<PlayFabManager>.Instance.FriendGameData.Count + 1 - PlayFabHelper.FriendCodeRewardCollectedList.Count;
+		alter.SetActive(newFriends > 0);
+		newFriendCount.text = newFriends.ToString();
 	}
 }
