@@ -239,7 +239,7 @@ public class PluginWrapper : MonoBehaviour
                     if(exception == null)
                         Debug.Log("[PluginWrapper]installation id: " + DeviceIdentifiers.getInstallationId().getId() + " registrationId: " + registrationId);
                     else
-                        Debug.Log("[PluginWrapper]failed to register for push notification!Exception: " + exception.Message.ToString());	
+                        Debug.Log("[PluginWrapper]failed to register for push notification!Exception: " + exception.Message);	
                 }
             )
         );

@@ -58,7 +58,7 @@ public class RotateAnimation : MonoBehaviour
 	private IEnumerator Rotate(int step)
 	{
 		var count = 0;
-		var progress = (float)0;
+		var progress = 0f;
 		while (true)
 		{
 			yield return new WaitForSeconds(updatePeroid);

@@ -35,7 +35,7 @@ public class SettingMenu : SimplePopup
 	/// Order must match the language buttons and LanguageBg images: a button index picks both the
 	/// name here and the highlighted background.
 	/// </summary>
-	private string[] LanguageArray = new string[11] { "English", "French", "German", "Italian", "Portuguese", "Japanese", "Spanish", "Korean", "TraditionalChinese", "SimplifiedChinese", "BrazillianPortuguese" };
+	private string[] LanguageArray = new string[] { "English", "French", "German", "Italian", "Portuguese", "Japanese", "Spanish", "Korean", "TraditionalChinese", "SimplifiedChinese", "BrazillianPortuguese" };
 
 	private int menuBackIndex = -1;
 
@@ -49,7 +49,7 @@ public class SettingMenu : SimplePopup
 		instance = this;
 	}
 
-	private  void Start()
+	private void Start()
 	{
 		UpdateLanguageOnStart();
 		// GameSave.Music, Sfx and Noticfication are used as 0/1 indexes into two-sprite arrays;
@@ -311,8 +311,7 @@ public class SettingMenu : SimplePopup
 		for (var i = 0; i < Page.Length; i++)
 		{
 			// Page 0 is the main settings page; every other page is hidden.
-			var active = (i == 0) ? true : false;
-			Page[i].SetActive(active);
+			Page[i].SetActive(i == 0);
 		}
 		SupportBackButton.SetActive(false);
 		// Called with -1 when nothing was registered, e.g. from Init.

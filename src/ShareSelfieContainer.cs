@@ -22,7 +22,7 @@ public class ShareSelfieContainer : MonoBehaviour
 				rect.localScale = Vector3.one;
 				rect.anchoredPosition3D = Vector3.zero;
 				// Zero size delta with the prefab's anchors makes it match the parent rect.
-				rect.sizeDelta = new Vector2(0, 0);
+				rect.sizeDelta = Vector2.zero;
 			}
 			return controller;
 		}

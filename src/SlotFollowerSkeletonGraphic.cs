@@ -101,7 +101,6 @@ public class SlotFollowerSkeletonGraphic : MonoBehaviour
 			}
 		}
 
-		var skeleton = skeletonGraphic.Skeleton;
 		GetComponent<CanvasGroup>().alpha = slot.A;
 	}
 }
